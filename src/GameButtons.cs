@@ -86,6 +86,7 @@ public class GameButtons : MonoBehaviour
                 break;
 
             case 2:
+                control.HidePause();
                 break;
 
             case 3:

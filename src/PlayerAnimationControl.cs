@@ -232,7 +232,7 @@ public class PlayerAnimationControl : MonoBehaviour
     {
         // The states are checked in a fixed chain. A state not listed here leaves the sprite as it
         // was on the previous frame.
-        if (movementControl.currentState == State.basic)
+        if (movementControl.currentState == State.standing)
         {
             // Checks run from the widest magnitude down and use strict ">" and "<", so each sprite
             // covers the half-open band above its number. For example, 12.5 and 15 both show

@@ -35,17 +35,17 @@ public class PlayerMovementControl : MonoBehaviour
     }
 
     /// <summary>
-    /// playSharpTurn is only reset inside the sound branch. With sound off it stays set to the
-    /// finished coroutine, so no further starts happen.
+    /// Plays the slow-down sound at most once every 2 s while Sound is on; playSharpTurn is reset
+    /// either way, so the sound comes back once Sound is switched on again.
     /// </summary>
     IEnumerator PlaySharpTurn()
     {
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             control.audioManager.Play(control.audioManager.slowDown);
-            yield return new WaitForSeconds(2);
-            playSharpTurn = null;
         }
+        yield return new WaitForSeconds(2);
+        playSharpTurn = null;
     }
 
     void Update()

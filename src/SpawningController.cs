@@ -130,13 +130,8 @@ public class SpawningController : MonoBehaviour
         {
             for (int i = 0; i < levelList.Levels[currentLevel].treesPosition.Length; i++)
             {
-                // This inner check repeats the outer non-null test in negated form and is never
-                // true, so no trees spawn from level data here.
-                if (levelList.Levels[currentLevel].treesPosition == null)
-                {
-                    GameObject treee = Instantiate(treesPrefabs[levelList.Levels[currentLevel].treesPosition[i].number], treesParent.transform);
-                    treee.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].treesPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].treesPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
-                }
+                GameObject treee = Instantiate(treesPrefabs[levelList.Levels[currentLevel].treesPosition[i].number], treesParent.transform);
+                treee.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].treesPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].treesPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
             }
         }
 
