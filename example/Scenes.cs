@@ -55,10 +55,12 @@ public static class Scenes
     static T Placeholders<T>(T script)
     {
         foreach (FieldInfo f in typeof(T).GetFields())
-            if (f.GetValue(script) == null && f.FieldType == typeof(Sprite))
-                f.SetValue(script, new Sprite { name = f.Name });
-            else if (f.GetValue(script) == null && f.FieldType == typeof(AudioClip))
-                f.SetValue(script, new AudioClip { name = f.Name });
+            if ((f.FieldType == typeof(Sprite) || f.FieldType == typeof(AudioClip)) && f.GetValue(script) == null)
+            {
+                var placeholder = (Object)System.Activator.CreateInstance(f.FieldType);
+                placeholder.name = f.Name;
+                f.SetValue(script, placeholder);
+            }
         return script;
     }
 
@@ -152,9 +154,9 @@ public static class Scenes
     }
 
     /// <summary>A course piece with its Image and a box collider; tagged, and clearing trees when cut.</summary>
-    static GameObject Piece(string name, Transform parent, string tag, float width, float height, bool cut = false, float x = 0)
+    static GameObject Piece(string name, Transform parent, string tag, float width, float height, bool cut = false, float x = 0, float y = 0)
     {
-        GameObject o = Make(name, parent, x);
+        GameObject o = Make(name, parent, x, y);
         o.tag = tag;
         o.AddComponent<Image>();
         o.AddComponent<Collider2D>().size = new Vector2(width, height);
@@ -214,7 +216,7 @@ public static class Scenes
         spawner.trees = Make("Forest", world);
         for (int x = -1250; x <= 1250; x += 250)
             for (int y = 750; y >= -26000; y -= 250)
-                Piece("Tree", spawner.trees.transform, "Trees", 100, 100, false, x).transform.localPosition = new Vector3(x, y);
+                Piece("Tree", spawner.trees.transform, "Trees", 100, 100, false, x, y);
         spawner.textJson = Resources.Load("levels") as TextAsset;
 
         // Prefabs lie in an inactive holder, out of the scene's messages and contacts.

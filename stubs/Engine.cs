@@ -70,13 +70,15 @@ namespace UnityEngine
             Wake();
         }
 
-        static IEnumerable<MonoBehaviour> Scripts(IEnumerable<GameObject> among) =>
+        static List<MonoBehaviour> Scripts(IEnumerable<GameObject> among) =>
             among.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         /// <summary>Awake on each script of an active object that has not had it yet.</summary>
-        internal static void Wake(IEnumerable<GameObject> among = null)
+        internal static void Wake(IEnumerable<GameObject> among = null) => Wake(Scripts((among ?? objects).ToList()));
+
+        static void Wake(List<MonoBehaviour> scripts)
         {
-            foreach (MonoBehaviour m in Scripts((among ?? objects).ToList()))
+            foreach (MonoBehaviour m in scripts)
                 if (!m.awoken)
                 {
                     m.awoken = true;
@@ -106,8 +108,9 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frame++;
-            Wake();
-            var scripts = Scripts(objects).Where(m => m.enabled).ToList();
+            List<MonoBehaviour> scripts = Scripts(objects);
+            Wake(scripts);
+            scripts.RemoveAll(m => !m.enabled);
             foreach (MonoBehaviour m in scripts)
                 if (!m.started)
                 {
