@@ -19,15 +19,11 @@ public class AudioManager : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Runs every frame, so PlayerPrefs switches take effect at once, and this also overrides
-		// playMoveLoop and StopMoveLoop on child 1 each frame.
+		// Runs every frame, so PlayerPrefs switches take effect at once. With Sound off this also
+		// mutes child 1; otherwise playMoveLoop and StopMoveLoop set it.
 		if (PlayerPrefs.GetInt ("Sound") == 0)
 		{
 			this.gameObject.transform.GetChild(1).gameObject.GetComponent<AudioSource>().volume = 0;
-		}
-		else
-		{
-			this.gameObject.transform.GetChild(1).gameObject.GetComponent<AudioSource>().volume = 1;
 		}
 
 		if (PlayerPrefs.GetInt ("Sound") == 0)
@@ -51,7 +47,7 @@ public class AudioManager : MonoBehaviour
 	}
 
 	public void playMoveLoop(){
-		this.gameObject.transform.GetChild(1).gameObject.GetComponent<AudioSource>().volume = 1;
+		this.gameObject.transform.GetChild(1).gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt ("Sound");
 	}
 
 

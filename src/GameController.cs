@@ -145,6 +145,7 @@ public class GameController : MonoBehaviour
             audioManager.StopMoveLoop();
             return;
         }
+        audioManager.playMoveLoop();
 
         // Time is accumulated in milliseconds from scaled frame time.
         milis += Time.deltaTime * 1000;

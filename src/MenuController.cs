@@ -253,7 +253,7 @@ public class MenuController : MonoBehaviour
     }
     public void ShowAboutScreen()
     {
-        menuPhase = 2;
+        menuPhase = 3;
 
         aboutScreen.transform.DOLocalMove(new Vector3(aboutScreen.transform.localPosition.x, 0), 0.6f);
         aboutScreenParent.DOFade(0.7f, 0.6f);
@@ -270,8 +270,7 @@ public class MenuController : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the same phase as the about screen, so Escape in phase 2 always hides the upgrade
-    /// screen, not the about screen.
+    /// Phase 2 is the upgrade screen's own, so Escape hides it; the about screen has phase 3.
     /// </summary>
     public void ShowUpgradeScreen()
     {
@@ -418,6 +417,11 @@ public class MenuController : MonoBehaviour
                 case (2):
                     {
                         HideUpgradeScreen();
+                        break;
+                    }
+                case (3):
+                    {
+                        HideAboutScreen();
                         break;
                     }
                 default:

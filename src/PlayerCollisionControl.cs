@@ -27,12 +27,12 @@ public class PlayerCollisionControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Contacts are ignored once the game has ended. While jumping, only the finish triggers still
+    /// Contacts are ignored once the game has ended or the skier has crashed. While jumping, only the finish triggers still
     /// count, so the skier passes over trees, stones, ice and gravel.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {        
-        if (!control.gameEnded)
+        if (!control.gameEnded && !movementControl.dead)
         {
             if (collision.tag == "Trees" && !movementControl.jumping)
                 StartCoroutine(movementControl.PlayerCrash());

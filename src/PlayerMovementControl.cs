@@ -16,7 +16,7 @@ public class PlayerMovementControl : MonoBehaviour
     public float currentAngle;
     public State currentState;    
     public Vector3 direction;
-    private bool dead = false;
+    public bool dead = false;
     public bool uneasyIce = false;
     public bool uneasyGravel = false;
     public bool jumping = false;

@@ -64,6 +64,9 @@ public class MenuTests : GameTest
         Assert.Contains("AboutText: A small skiing game", Run("click OpenAbout", "wait 1"));
         Run("click CloseAbout", "wait 1");
         Assert.Null(GameObject.Find("AboutText"));
+        Run("click OpenAbout", "wait 1", "key Escape", "wait 1");
+        Assert.Null(GameObject.Find("AboutText"));
+        Assert.False(Engine.quit);
     }
 
     [Fact]
