@@ -27,8 +27,8 @@ public class PlayerCollisionControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Contacts are ignored once the game has ended or the skier has crashed. While jumping, only the finish triggers still
-    /// count, so the skier passes over trees, stones, ice and gravel.
+    /// Contacts are ignored once the game has ended or the skier has crashed. While jumping, only
+    /// the finish triggers still count, so the skier passes over trees, stones, ice and gravel.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {        
