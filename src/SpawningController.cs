@@ -103,8 +103,8 @@ public class SpawningController : MonoBehaviour
             for (int i = 0; i < levelList.Levels[currentLevel].icesPosition.Length; i++)
             {
                 // The ice and gravel number fields are 1-based indexes into the prefab lists.
-                GameObject icee = Instantiate(ice[levelList.Levels[currentLevel].icesPosition[i].number-1], icesGravelParent.transform);
-                icee.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].icesPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].icesPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
+                GameObject icePatch = Instantiate(ice[levelList.Levels[currentLevel].icesPosition[i].number-1], icesGravelParent.transform);
+                icePatch.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].icesPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].icesPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
             }
         }
 
@@ -112,8 +112,8 @@ public class SpawningController : MonoBehaviour
         {
             for (int i = 0; i < levelList.Levels[currentLevel].gravelPosition.Length; i++)
             {
-                GameObject icee = Instantiate(gravel[levelList.Levels[currentLevel].gravelPosition[i].number-1], icesGravelParent.transform);
-                icee.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].gravelPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].gravelPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
+                GameObject gravelPatch = Instantiate(gravel[levelList.Levels[currentLevel].gravelPosition[i].number-1], icesGravelParent.transform);
+                gravelPatch.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].gravelPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].gravelPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
             }
         }
 
@@ -130,8 +130,8 @@ public class SpawningController : MonoBehaviour
         {
             for (int i = 0; i < levelList.Levels[currentLevel].treesPosition.Length; i++)
             {
-                GameObject treee = Instantiate(treesPrefabs[levelList.Levels[currentLevel].treesPosition[i].number], treesParent.transform);
-                treee.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].treesPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].treesPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
+                GameObject tree = Instantiate(treesPrefabs[levelList.Levels[currentLevel].treesPosition[i].number], treesParent.transform);
+                tree.transform.localPosition = new Vector2(Remap(levelList.Levels[currentLevel].treesPosition[i].x, 0, 600, left, right), Remap(levelList.Levels[currentLevel].treesPosition[i].y, 0, levelList.Levels[currentLevel].height, topBound.transform.localPosition.y, botBound.transform.localPosition.y));
             }
         }
 
@@ -154,13 +154,13 @@ public class SpawningController : MonoBehaviour
         positions.Add(new Vector2(positions[0].x, positions[0].y + 500));
 
         // Any pre-placed tree within 550 units of one of these points is hidden.
-        foreach (Transform trrr in trees.transform)
+        foreach (Transform tree in trees.transform)
         {
             foreach (Vector2 pos in positions)
             {
-                if (Vector2.Distance(trrr.GetComponent<RectTransform>().transform.localPosition, pos) < 550)
+                if (Vector2.Distance(tree.GetComponent<RectTransform>().transform.localPosition, pos) < 550)
                 {
-                    trrr.gameObject.SetActive(false);
+                    tree.gameObject.SetActive(false);
                 }
             }
         }
