@@ -75,10 +75,10 @@ public class LocalizationManager
             {
                 // Reads each language through reflection, so every code in languages must be a
                 // field of the node type.
-                string o = (string)lStrContainer.xmlLocalizedStringNodes[i].GetType().GetField(language).GetValue(lStrContainer.xmlLocalizedStringNodes[i]);
+                string text = (string)lStrContainer.xmlLocalizedStringNodes[i].GetType().GetField(language).GetValue(lStrContainer.xmlLocalizedStringNodes[i]);
 
                 // Add throws on a duplicate id, so ids must be unique in the file.
-                langDict.Add(lStrContainer.xmlLocalizedStringNodes[i].id, o);
+                langDict.Add(lStrContainer.xmlLocalizedStringNodes[i].id, text);
 
             }
 
