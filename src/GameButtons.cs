@@ -32,7 +32,7 @@ public class GameButtons : MonoBehaviour
     {
         // Needs objects named "Player" and "GM" in the scene; Find returns null otherwise and
         // later clicks fail.
-        movementControl = GameObject.Find("Player").gameObject.GetComponent<PlayerMovementControl>();
+        movementControl = GameObject.Find("Player").GetComponent<PlayerMovementControl>();
         control = GameObject.Find("GM").GetComponent<GameController>();
 
 

@@ -21,7 +21,7 @@ public class MenuButtons : MonoBehaviour
 
         this.gameObject.transform.GetChild(0).GetComponent<TMPro.TextMeshProUGUI>().text = ((ID+1).ToString());
         // Each button registers itself, so the list order follows Start order, not ID.
-        control.levels.Add(this.gameObject.GetComponent<MenuButtons>());
+        control.levels.Add(this);
 
         //Getting best time and checking if it in time, if it is - signing it with check mark
         if (PlayerPrefs.GetFloat(ID.ToString()+"time") != 0) {
